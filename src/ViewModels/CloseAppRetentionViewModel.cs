@@ -1,0 +1,339 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using Netpower.AppBase;
+using Netpower.AppBase.Pay;
+using Netpower.UI.Mvvm;
+using WeChatMultiFusion.Config;
+using WeChatMultiFusion.Views;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Threading;
+
+namespace WeChatMultiFusion.ViewModels;
+/// <summary>
+/// 关闭挽留弹窗
+/// </summary>
+public partial class CloseAppRetentionViewModel : GoodsWindowVm
+{
+
+    #region public
+    /// <summary>
+    /// Added to the fetched price to build OrgPrice in LoadGoodsAsync.
+    /// </summary>
+    private int _coupon = 188;
+    public int Coupon
+    {
+        get { return _coupon; }
+        set
+        {
+            SetValue(ref _coupon, value);
+        }
+    }
+    /// <summary>
+    /// Stacked onto OrgPrice after Coupon. With a price of 100, OrgPrice becomes 100 + 188 + 30 =
+    /// 318.
+    /// </summary>
+    private decimal _couponStacking = 30;
+    public decimal CouponStacking
+    {
+        get { return _couponStacking; }
+        set
+        {
+            SetValue(ref _couponStacking, value);
+        }
+    }
+
+    /// <summary>
+    /// Shown only until the first timer tick overwrites it.
+    /// </summary>
+    private string _timeLimit = "08:33:94";
+    public string TimeLimit
+    {
+        get { return _timeLimit; }
+        set
+        {
+            SetValue(ref _timeLimit, value);
+        }
+    }
+
+    /// <summary>
+    /// FirstNum to FourthNum hold the countdown as text. While fewer than two days remain, they
+    /// hold hours, minutes, seconds and milliseconds. Otherwise they hold days, hours, minutes and
+    /// seconds.
+    /// </summary>
+    private string _firstNum = "0";
+    public string FirstNum
+    {
+        get { return _firstNum; }
+        set
+        {
+            SetValue(ref _firstNum, value);
+        }
+    }
+
+    private string _secondNum = "0";
+    public string SecondNum
+    {
+        get { return _secondNum; }
+        set
+        {
+            SetValue(ref _secondNum, value);
+        }
+    }
+
+    private string _thirdNum = "0";
+    public string ThirdNum
+    {
+        get { return _thirdNum; }
+        set
+        {
+            SetValue(ref _thirdNum, value);
+        }
+    }
+
+    private string _fourthNum = "0";
+    public string FourthNum
+    {
+        get { return _fourthNum; }
+        set
+        {
+            SetValue(ref _fourthNum, value);
+        }
+    }
+
+    /// <summary>
+    /// Static, so every instance of this view model shares one timer. At 41 ms the fields update
+    /// about 24 times a second, which keeps the millisecond digits moving.
+    /// </summary>
+    private static readonly DispatcherTimer _dispatcherTimer = new DispatcherTimer(DispatcherPriority.Render)
+    {
+        Interval = TimeSpan.FromMilliseconds(41)
+    };
+    #endregion
+    #region command
+
+    [RelayCommand]
+    void Close()
+    {
+        Window?.Close();
+    }
+    /// <summary>
+    /// Each construction adds another Tick handler to the shared timer and starts it.
+    /// </summary>
+    public CloseAppRetentionViewModel()
+    {
+        _dispatcherTimer.Tick += new EventHandler(DispatcherTimer_Tick);
+        _dispatcherTimer.Start();
+    }
+    private void DispatcherTimer_Tick(object? sender, EventArgs e)
+    {
+        CaculateTime();
+    }
+
+    /// <summary>
+    /// Splits the time left until 23:59:59 today into display fields. At 20:15:30.250 the gap is
+    /// 3:44:28.750, which gives 03, 44, 28 and 750, and TimeLimit 03:44:28.
+    /// </summary>
+    private void CaculateTime()
+    {
+        var TomorrowStart = DateTime.Today.Add(new TimeSpan(23, 59, 59));
+        var nowTime = DateTime.Now;
+        var cha = TomorrowStart - nowTime;
+
+        int day = cha.Days;
+        int hour = cha.Hours;
+        int minute = cha.Minutes;
+        int sec = cha.Seconds;
+        int millisecond = cha.Milliseconds;
+        if (day < 2)
+        {
+            // Folds whole days into hours, so the first field counts total hours.
+            hour += day * 24;
+            FirstNum = string.Format("{0:D2}", hour);
+            SecondNum = string.Format("{0:D2}", minute);
+            ThirdNum = string.Format("{0:D2}", sec);
+            // D3 keeps milliseconds at three digits, so 7 shows as 007.
+            FourthNum = string.Format("{0:D3}", millisecond);
+            TimeLimit = FirstNum + ":" + SecondNum + ":" + ThirdNum;
+        }
+        else
+        {
+            // In this branch the fourth field holds seconds with two digits, not milliseconds.
+            FirstNum = string.Format("{0:D2}", day);
+            SecondNum = string.Format("{0:D2}", hour);
+            ThirdNum = string.Format("{0:D2}", minute);
+            FourthNum = string.Format("{0:D2}", sec);
+            TimeLimit = FirstNum + ":" + SecondNum + ":" + ThirdNum;
+        }
+    }
+
+
+    #endregion
+
+    #region override
+
+    /// <summary>
+    /// Loads the one offer item for this platform and raises OrgPrice above its real price. This is
+    /// skipped in the designer. Any exception is swallowed, and IsGoodsLoading is cleared in
+    /// finally either way.
+    /// </summary>
+    protected override async Task LoadGoodsAsync()
+    {
+        if (Netpower.UI.Mvvm.UIVm.IsInDesignMode)
+        {
+            return;
+        }
+
+        IsGoodsLoading = true;
+
+        try
+        {
+            Netpower.Models.App.GoodsInfo[] goods = await Netpower.AppBase.AppManager.Current.Payment.GetGoodsByIdsAsync(GetItemPriceById());
+            // Only the first returned item is used.
+            var tmpGoods = goods?.FirstOrDefault();
+            tmpGoods.OrgPrice = tmpGoods.Price + Coupon;
+            tmpGoods.OrgPrice += CouponStacking;
+            SelectGoods(tmpGoods);
+        }
+        catch
+        {
+
+        }
+        finally
+        {
+            IsGoodsLoading = false;
+        }
+    }
+
+    /// <summary>
+    /// 生成支付二维码
+    /// </summary>
+    /// <returns></returns>
+    protected override async Task LoadQrcodeAsync()
+    {
+        // An order is built only when the user is logged in, QR pay mode is on, and the selected
+        // item has a non-blank Id.
+        if (AppManager.Current.Account.IsLogin == true && IsQrcodePayMode == true && string.IsNullOrWhiteSpace(SelectedGoods?.Id) == false)
+        {
+            IsQrcodeLoading = true;
+            QrcodeError = false;
+
+            try
+            {
+                OrderInfo orderInfo = new OrderInfo();
+
+                // On the Mini platform the pay type comes from the account type, not the user's
+                // choice. Vip1 maps to MiniProgram, Svip to MiniProgramJD, and every other type to
+                // Alipay.
+                if (AppManager.Current.AppInfo.Platform == Netpower.Models.App.PublishPlatform.WeChatMultiFusionMini)
+                {
+                    orderInfo.GoodsId = SelectedGoods.Id;
+
+                    if (AppManager.Current.Account.User.AccountType == Netpower.Models.App.AccountType.Vip1)
+                    {
+                        orderInfo.PayType = Netpower.Models.App.PayType.MiniProgram;
+                    }
+                    else if (AppManager.Current.Account.User.AccountType == Netpower.Models.App.AccountType.Svip)
+                    {
+                        orderInfo.PayType = Netpower.Models.App.PayType.MiniProgramJD;
+                    }
+                    else
+                    {
+                        orderInfo.PayType = Netpower.Models.App.PayType.Alipay;
+                    }
+                }
+                else
+                {
+                    orderInfo.GoodsId = SelectedGoods.Id;
+                    orderInfo.PayType = SelectedPayTypeInfo.PayType;
+                }
+
+
+                ResponseOrder response = await AppManager.Current.Payment.CreateQrcodeOrderAsync(orderInfo, Window);
+                QrcodeImage = response.QrcodeImage;
+            }
+            catch
+            {
+                // On any failure, the image is cleared and the error is flagged.
+                QrcodeImage = null;
+                QrcodeError = true;
+            }
+
+            // Reached after both success and failure, since the catch does not rethrow.
+            IsQrcodeLoading = false;
+        }
+    }
+    #endregion
+    /// <summary>
+    /// 获取产品列表
+    /// </summary>
+    /// <returns></returns>
+    private string[] GetItemPriceById()
+    {
+        List<string> ids = new List<string>();
+        // Product id per platform. For some platforms, A/B test group "a" gets a different id.
+        // Platforms not listed return an empty array.
+        switch (AppStartupConfig.Platform)
+        {
+            case Netpower.Models.App.PublishPlatform.WeChatJD:
+                ids = new List<string>() { "02235" };
+                break;
+            case Netpower.Models.App.PublishPlatform.MetaERP:
+                ids = new List<string>() { "" };
+                break;
+            case Netpower.Models.App.PublishPlatform.WeChatJDIDE:
+                ids = new List<string>() { "02230" };
+                break;
+            case Netpower.Models.App.PublishPlatform.WinMetaERP:
+                ids = new List<string>() { "" };
+                break;
+            case Netpower.Models.App.PublishPlatform.WeChatMultiFusionMini:
+                if (AppManager.Current.ABTest.IsRole("PriceTest_0728", "a") == true)
+                {
+                    ids = new List<string>() { "02201" };
+                }
+                else
+                {
+                    ids = new List<string>() { "02511" };
+                }
+                break;
+            case Netpower.Models.App.PublishPlatform.RobotMM:
+                ids = new List<string>() { "02225" };
+                break;
+            case Netpower.Models.App.PublishPlatform.AFR:
+                if (AppManager.Current.ABTest.IsRole("PriceTest_0604", "a") == true)
+                {
+                    ids = new List<string>() { "02206" };
+                }
+                else
+                {
+                    ids = new List<string>() { "02267" };
+                }
+                break;
+            case Netpower.Models.App.PublishPlatform.MaidianBOT:
+                ids = new List<string>() { "02256" };
+                break;
+            case Netpower.Models.App.PublishPlatform.MiniWinShop:
+                ids = new List<string>() { "02261" };
+                break;
+            case Netpower.Models.App.PublishPlatform.WinWeChatIDE:
+                if (AppManager.Current.ABTest.IsRole("PriceTest_0604", "a") == true)
+                {
+                    ids = new List<string>() { "02279" };
+                }
+                else
+                {
+                    ids = new List<string>() { "02282" };
+                }
+                break;
+            default:
+                ids = new List<string>();
+                break;
+        }
+
+        return ids.ToArray();
+    }
+}
