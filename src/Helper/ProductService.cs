@@ -9,7 +9,6 @@ using Netpower.Common;
 using Newtonsoft.Json.Linq;
 using WeChatMultiFusion.Config;
 using WeChatMultiFusion.Enums;
-using WeChatMultiFusion.IOC.Interface;
 using WeChatMultiFusion.Models;
 
 namespace WeChatMultiFusion.Helper

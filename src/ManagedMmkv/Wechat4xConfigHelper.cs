@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using WeChatMultiFusion.Analysis;
 using WeChatMultiFusion.Helper;
-using WeChatMultiFusion.Interface;
 using WeChatMultiFusion.Models;
 using System.IO;
 using System;

@@ -1,7 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using Netpower.AppBase;
-using Netpower.Common.Extensions;
-using Netpower.Common.Runtime;
 using Netpower.Models.App;
 using Netpower.UI.Mvvm;
 using WeChatMultiFusion.Views;

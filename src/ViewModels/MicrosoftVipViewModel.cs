@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
-using Torlavex.AppBase;
-using Torlavex.AppBase.Pay;
+using Netpower.AppBase;
+using Netpower.AppBase.Pay;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -59,7 +59,7 @@ namespace WeChatMultiFusion.ViewModels
             if (!string.IsNullOrWhiteSpace(SelectedGoods?.Id))
             {
                 var orderInfo = new OrderInfo();
-                orderInfo.PayType = Torlavex.Models.App.PayType.Microsoft;
+                orderInfo.PayType = Netpower.Models.App.PayType.Microsoft;
                 orderInfo.GoodsId = SelectedGoods!.Id;
                 orderInfo.Price = SelectedGoods.Price;
                 AppManager.Current.Payment.OpenPayWindowAsync(orderInfo, null);

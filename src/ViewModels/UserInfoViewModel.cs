@@ -1,13 +1,11 @@
 using CommunityToolkit.Mvvm.Input;
-using Torlavex;
-using Torlavex.AppBase;
-using Torlavex.AppBase.Account.ViewModels;
-using Torlavex.AppBase.Common;
-using Torlavex.Models.App;
+using Netpower.AppBase;
+using Netpower.AppBase.Account.ViewModels;
+using Netpower.AppBase.Common;
+using Netpower.Models.App;
 using System.Windows;
 using WeChatMultiFusion.Analysis;
 using WeChatMultiFusion.Models;
-using WeChatMultiFusion.Utils;
 using WeChatMultiFusion.Views;
 using CommunityToolkit.Mvvm.Messaging;
 using WeChatMultiFusion.Analysis.EnumEntity;
@@ -24,7 +22,7 @@ namespace WeChatMultiFusion.ViewModels
         public UserInfoViewModel()
         {
             // Read once at construction; a later platform change would not update this flag.
-            IsMicrosoft = AppManager.Current.AppInfo.Platform == Torlavex.Models.App.PublishPlatform.Microsoft;
+            IsMicrosoft = AppManager.Current.AppInfo.Platform == Netpower.Models.App.PublishPlatform.Microsoft;
         }
 
         /// <summary>

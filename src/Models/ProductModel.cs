@@ -1,0 +1,9 @@
+namespace WeChatMultiFusion.Models
+{
+    /// <summary>
+    /// 产品
+    /// </summary>
+    public class ProductModel
+    {
+    }
+}
