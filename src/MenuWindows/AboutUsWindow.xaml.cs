@@ -23,6 +23,8 @@ namespace WeChatMultiFusion.MenuWindows
         {
             this.InitializeComponent();
             this.Owner = Application.Current.MainWindow;
+            // A closed window can't be shown again, so the next Instance makes a new one.
+            this.Closed += (s, e) => _instance = null;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)

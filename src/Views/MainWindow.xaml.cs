@@ -1,0 +1,64 @@
+using System;
+using System.Windows;
+using System.Windows.Threading;
+using WeChatMultiFusion.MenuWindows;
+
+namespace WeChatMultiFusion.Views
+{
+    /// <summary>
+    /// MainWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private readonly DispatcherTimer _blinkTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
+        private System.Windows.Forms.NotifyIcon _notifyIcon;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            SetNotifyIcon(false);
+        }
+
+        /// <summary>
+        /// Shows the tray icon; true makes it blink, false makes it steady.
+        /// </summary>
+        public void SetNotifyIcon(bool flash)
+        {
+            if (_notifyIcon == null)
+            {
+                _notifyIcon = new System.Windows.Forms.NotifyIcon { Icon = System.Drawing.SystemIcons.Application, Text = Title, Visible = true };
+                _notifyIcon.DoubleClick += (s, e) =>
+                {
+                    Show();
+                    WindowState = WindowState.Normal;
+                    Activate();
+                };
+                _blinkTimer.Tick += (s, e) => _notifyIcon.Icon = _notifyIcon.Icon == null ? System.Drawing.SystemIcons.Application : null;
+            }
+            if (flash)
+            {
+                _blinkTimer.Start();
+            }
+            else
+            {
+                _blinkTimer.Stop();
+                _notifyIcon.Icon = System.Drawing.SystemIcons.Application;
+            }
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            _blinkTimer.Stop();
+            _notifyIcon.Dispose();
+            base.OnClosed(e);
+        }
+
+        private void Settings_Click(object sender, RoutedEventArgs e) => new SettingsWindow().ShowDialog();
+
+        private void AboutUs_Click(object sender, RoutedEventArgs e) => AboutUsWindow.Instance.Value.Show();
+
+        private void ContactUs_Click(object sender, RoutedEventArgs e) => new ContactUsWindow().ShowDialog();
+
+        private void Invoicing_Click(object sender, RoutedEventArgs e) => new InvoicingWindow().ShowDialog();
+    }
+}
