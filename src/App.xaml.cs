@@ -1,6 +1,8 @@
 using System.Windows;
+using CommunityToolkit.Mvvm.Messaging;
 using Netpower.AppBase;
 using WeChatMultiFusion.Config;
+using WeChatMultiFusion.MessagerHandles;
 using WeChatMultiFusion.Views;
 
 namespace WeChatMultiFusion
@@ -10,10 +12,17 @@ namespace WeChatMultiFusion
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// The text and file scripts, loaded at start and written back on every SaveScriptEvent.
+        /// </summary>
+        public static ScriptStore Scripts { get; private set; }
+
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
             AppManager.Current.AppInfo.Platform = AppStartupConfig.Platform;
+            Scripts = new ScriptStore(GlobalConfig.DataRoot);
+            WeakReferenceMessenger.Default.Register<SaveScriptEvent>(Scripts);
             new MainWindow().Show();
         }
     }

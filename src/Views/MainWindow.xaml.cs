@@ -60,5 +60,9 @@ namespace WeChatMultiFusion.Views
         private void ContactUs_Click(object sender, RoutedEventArgs e) => new ContactUsWindow().ShowDialog();
 
         private void Invoicing_Click(object sender, RoutedEventArgs e) => new InvoicingWindow().ShowDialog();
+
+        private void TextScriptManager_Click(object sender, RoutedEventArgs e) => new TextScriptManagerWindow(App.Scripts.TextScript.Cates).ShowDialog();
+
+        private void FileScript_Click(object sender, RoutedEventArgs e) => new AddCommonScriptWindow(App.Scripts.FileScript.Cates).ShowDialog();
     }
 }
