@@ -24,6 +24,11 @@ namespace WeChatMultiFusion
             Scripts = new ScriptStore(GlobalConfig.DataRoot);
             WeakReferenceMessenger.Default.Register<SaveScriptEvent>(Scripts);
             new MainWindow().Show();
+            // NotShowAgain stores false under WelfareShowAgain.
+            if (!StoreEx.TryGet(AppManager.Current.DataManager.LocalStore, "WelfareShowAgain", out bool showAgain) || showAgain)
+            {
+                new WelfareWindow().Show();
+            }
         }
     }
 }

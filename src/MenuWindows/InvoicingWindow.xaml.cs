@@ -20,6 +20,7 @@ namespace WeChatMultiFusion.MenuWindows
             // With Owner set, CenterOwner places the window over the main window, and it stays
             // above its owner.
             this.Owner= Application.Current.MainWindow;
+            this.DataContext = new InvoicingWindowViewModel();
         }
 
         private void CloseBtn_Click(object sender, RoutedEventArgs e)

@@ -2,11 +2,15 @@ using CommunityToolkit.Mvvm.Input;
 using Netpower.AppBase;
 using Netpower.Models.App;
 using Netpower.UI.Mvvm;
+using Newtonsoft.Json;
+using QRCoder;
 using WeChatMultiFusion.Views;
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Net.Http;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace WeChatMultiFusion.ViewModels
 {
@@ -186,6 +190,10 @@ namespace WeChatMultiFusion.ViewModels
                     win.ShowDialog();
                     return;
                 }
+                // The code the window asks the user to scan: the form's fields as JSON.
+                string form = JsonConvert.SerializeObject(new { OrderNumber, InvoiceHeadUp, TaxNumber, Address, Phone, BankName, BankAccount, UserEmail, Remark });
+                QrCode = BitmapFrame.Create(new MemoryStream(PngByteQRCodeHelper.GetQRCode(form, QRCodeGenerator.ECCLevel.Q, 10)), BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+                IsOpenSucceedInfo = true;
             }
             catch (Exception)
             {

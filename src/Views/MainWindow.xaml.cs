@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
+using Netpower.AppBase.Pay;
 using WeChatMultiFusion.MenuWindows;
 
 namespace WeChatMultiFusion.Views
@@ -46,6 +48,15 @@ namespace WeChatMultiFusion.Views
             }
         }
 
+        /// <summary>
+        /// Before the program exits, the closing offer is shown.
+        /// </summary>
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            ShowGoodsWindow(new CloseAppRetentionWindow());
+        }
+
         protected override void OnClosed(EventArgs e)
         {
             _blinkTimer.Stop();
@@ -64,5 +75,30 @@ namespace WeChatMultiFusion.Views
         private void TextScriptManager_Click(object sender, RoutedEventArgs e) => new TextScriptManagerWindow(App.Scripts.TextScript.Cates).ShowDialog();
 
         private void FileScript_Click(object sender, RoutedEventArgs e) => new AddCommonScriptWindow(App.Scripts.FileScript.Cates).ShowDialog();
+
+        private void UserInfo_Click(object sender, RoutedEventArgs e) => new UserInfoWindow().ShowDialog();
+
+        private void MicrosoftVip_Click(object sender, RoutedEventArgs e) => ShowGoodsWindow(new MicrosoftVipWindow());
+
+        private void Welfare_Click(object sender, RoutedEventArgs e) => new WelfareWindow().ShowDialog();
+
+        private void CloseRetention_Click(object sender, RoutedEventArgs e) => ShowGoodsWindow(new CloseRetentionWindow());
+
+        private void MSCloseSubscription_Click(object sender, RoutedEventArgs e) => ShowGoodsWindow(new MSCloseSubscriptionWindow());
+
+        /// <summary>
+        /// A purchase window opens only while its view model allows it.
+        /// </summary>
+        private static void ShowGoodsWindow(Window window)
+        {
+            if (((GoodsWindowVm)window.DataContext).CanOpen)
+            {
+                window.ShowDialog();
+            }
+            else
+            {
+                window.Close();
+            }
+        }
     }
 }

@@ -1,0 +1,19 @@
+using System.Windows;
+using Netpower.AppBase.Pay;
+
+namespace WeChatMultiFusion.Views
+{
+    /// <summary>
+    /// MicrosoftVipWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class MicrosoftVipWindow : Window
+    {
+        public MicrosoftVipWindow()
+        {
+            InitializeComponent();
+            this.Owner = Application.Current.MainWindow;
+            // Handing the view model its window starts the goods load.
+            ((GoodsWindowVm)this.DataContext).Window = this;
+        }
+    }
+}
