@@ -1,3 +1,4 @@
+// Stand-in for the maker's analytics service, which this program can't reach: usage events become trace lines.
 using System.Diagnostics;
 using WeChatMultiFusion.Analysis.EnumEntity;
 

@@ -32,7 +32,7 @@ namespace WeChatMultiFusion.Helper
                 if (IsEnable)
                 {
                     //启动目录拼接exe文件
-                    rk2.SetValue("WeChatMultiFusion", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChatMultiFusion.exe"), RegistryValueKind.String);
+                    rk2.SetValue("WeChatMultiFusion", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WeChatMultiFusion.exe"), RegistryValueKind.String);
                     rk2.Close();
                   
                 }
