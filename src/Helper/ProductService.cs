@@ -117,10 +117,11 @@ namespace WeChatMultiFusion.Helper
         /// <summary>
         /// 初始化联系方式信息集合
         /// </summary>
-        private async void CompanyInformationInitAsync()
+        private void CompanyInformationInitAsync()
         {
             //创建线程初始化联系方式信息
-            await Task.Run(() =>
+            // It is waited for, so the labels are in before the constructor returns.
+            Task.Run(() =>
             {
                 // Arguments follow the TitleModel constructor order: developer, website, email,
                 // phone, privacy policy, user agreement, our products, complaint. Add throws on a
@@ -136,7 +137,7 @@ namespace WeChatMultiFusion.Helper
                 _companyInformationDictionary.Add("es-ES", new TitleModel("Desarrolladores", "Sitio web oficial del producto", "Buzón", "Teléfono", "Política de privacidad", "Acuerdo del Usuario", "Nuestros productos", "queja"));
                 _companyInformationDictionary.Add("ko-KR", new TitleModel("개발자", "제품 공식 웹 사이트", "사서함", "전화", "개인 정보 정책", "사용자 동의", "우리의 제품", "불평"));
                 _companyInformationDictionary.Add("th-TH", new TitleModel("นักพัฒนา", "เว็บไซต์อย่างเป็นทางการของผลิตภัณฑ์", "ตู้จดหมาย", "โทรศัพท์", "นโยบายความเป็นส่วนตัว", "ข้อตกลงการใช้", "ผลิตภัณฑ์ของเรา", "ร้องเรียน"));
-            });
+            }).Wait();
             
 
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Netpower.Models.App;
 using WeChatMultiFusion.Config;
 using WeChatMultiFusion.Helper;
@@ -61,7 +60,7 @@ namespace WeChatMultiFusion.Tests
         }
 
         /// <summary>
-        /// A ProductService made under the UI language, once its labels, which it fills in the background, are in.
+        /// A ProductService made under the UI language; its labels are read right after construction.
         /// </summary>
         private static ProductService NewProductService(string language)
         {
@@ -69,20 +68,7 @@ namespace WeChatMultiFusion.Tests
             CultureInfo.CurrentUICulture = new CultureInfo(language);
             var service = new ProductService();
             CultureInfo.CurrentUICulture = previous;
-            Assert.True(SpinWait.SpinUntil(() => HasLabels(service), 5000));
             return service;
-        }
-
-        private static bool HasLabels(ProductService service)
-        {
-            try
-            {
-                return service.Complaint != null;
-            }
-            catch (KeyNotFoundException)
-            {
-                return false;
-            }
         }
     }
 }
