@@ -105,10 +105,10 @@ public partial class CloseAppRetentionViewModel : GoodsWindowVm
     }
 
     /// <summary>
-    /// Static, so every instance of this view model shares one timer. At 41 ms the fields update
-    /// about 24 times a second, which keeps the millisecond digits moving.
+    /// One timer per instance, stopped by StopTimer when the window closes. At 41 ms the fields
+    /// update about 24 times a second, which keeps the millisecond digits moving.
     /// </summary>
-    private static readonly DispatcherTimer _dispatcherTimer = new DispatcherTimer(DispatcherPriority.Render)
+    private readonly DispatcherTimer _dispatcherTimer = new DispatcherTimer(DispatcherPriority.Render)
     {
         Interval = TimeSpan.FromMilliseconds(41)
     };
@@ -121,13 +121,17 @@ public partial class CloseAppRetentionViewModel : GoodsWindowVm
         Window?.Close();
     }
     /// <summary>
-    /// Each construction adds another Tick handler to the shared timer and starts it.
+    /// Each construction starts this instance's own timer.
     /// </summary>
     public CloseAppRetentionViewModel()
     {
         _dispatcherTimer.Tick += new EventHandler(DispatcherTimer_Tick);
         _dispatcherTimer.Start();
     }
+    /// <summary>
+    /// The view calls this once its window has closed, so the timer no longer holds this view model.
+    /// </summary>
+    public void StopTimer() => _dispatcherTimer.Stop();
     private void DispatcherTimer_Tick(object? sender, EventArgs e)
     {
         CaculateTime();
@@ -142,6 +146,8 @@ public partial class CloseAppRetentionViewModel : GoodsWindowVm
         var TomorrowStart = DateTime.Today.Add(new TimeSpan(23, 59, 59));
         var nowTime = DateTime.Now;
         var cha = TomorrowStart - nowTime;
+        // In the final second before midnight the countdown stays at zero.
+        cha = cha < TimeSpan.Zero ? TimeSpan.Zero : cha;
 
         int day = cha.Days;
         int hour = cha.Hours;

@@ -19,9 +19,9 @@ namespace WeChatMultiFusion.ViewModels
         /// </summary>
         private Window _window;
         /// <summary>
-        /// 计时器
+        /// 计时器, one per instance, stopped when the window closes
         /// </summary>
-        private static readonly DispatcherTimer _dispatcherTimer = new(DispatcherPriority.Render) { Interval = TimeSpan.FromMilliseconds(41) };
+        private readonly DispatcherTimer _dispatcherTimer = new(DispatcherPriority.Render) { Interval = TimeSpan.FromMilliseconds(41) };
         /// <summary>
         /// 限时优惠
         /// </summary>
@@ -53,8 +53,8 @@ namespace WeChatMultiFusion.ViewModels
         #region 构造方法
         public WelfareViewModel()
         {
-             // The timer is static and shared: each instance adds another Tick handler to it. At
-             // 41 ms it ticks about 24 times a second on the UI thread.
+             // Each instance starts its own timer. At 41 ms it ticks about 24 times a second on
+             // the UI thread.
              _dispatcherTimer.Tick += DispatcherTimer_Tick;
             _dispatcherTimer.Start();
         }
@@ -69,6 +69,7 @@ namespace WeChatMultiFusion.ViewModels
         {
             // Buy, Close and NotShowAgain use this window, so Loaded must run before any of them.
             _window = window;
+            _window.Closed += (s, e) => _dispatcherTimer.Stop();
         }
         /// <summary>
         /// 优惠购买
@@ -114,11 +115,11 @@ namespace WeChatMultiFusion.ViewModels
         /// </summary>
        private void CaculateTime()
         {
-            // Counts down to 23:59:59, not midnight, so the span is negative during the final
-            // second.
+            // Counts down to 23:59:59, not midnight; during the final second the span stays at zero.
             DateTime deadLine = DateTime.Today.Add(new TimeSpan(23, 59, 59));
             DateTime nowDate =DateTime.Now;
             TimeSpan ts = deadLine - nowDate;
+            ts = ts < TimeSpan.Zero ? TimeSpan.Zero : ts;
             int d = ts.Days;
             int h = ts.Hours;
             int f = ts.Minutes;

@@ -1,5 +1,6 @@
 using System.Windows;
 using Netpower.AppBase.Pay;
+using WeChatMultiFusion.ViewModels;
 
 namespace WeChatMultiFusion.Views
 {
@@ -14,6 +15,7 @@ namespace WeChatMultiFusion.Views
             this.Owner = Application.Current.MainWindow;
             // Handing the view model its window starts the goods load.
             ((GoodsWindowVm)this.DataContext).Window = this;
+            this.Closed += (s, e) => ((CloseRetentionViewModel)this.DataContext).StopTimer();
         }
     }
 }
