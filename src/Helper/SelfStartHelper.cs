@@ -16,11 +16,12 @@ namespace WeChatMultiFusion.Helper
         /// <returns></returns>
         public static bool SelfRunning(bool IsEnable)
         {
+            RegistryKey rk2 = null;
             try
             {
                 string runKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";
                 RegistryKey rk = Registry.CurrentUser;
-                RegistryKey rk2 = rk.OpenSubKey(runKey, true);
+                rk2 = rk.OpenSubKey(runKey, true);
                 if (rk2 == null)
                 {
                     rk2 = rk.CreateSubKey(runKey);
@@ -61,6 +62,11 @@ namespace WeChatMultiFusion.Helper
                 // Any registry failure, such as denied access, is reported as false. Disabling
                 // when no entry exists still returns true.
                 return false;
+            }
+            finally
+            {
+                // Closes the Run key on every path, including when no entry was found.
+                rk2?.Close();
             }
             return true;
         }
