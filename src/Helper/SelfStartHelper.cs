@@ -34,7 +34,6 @@ namespace WeChatMultiFusion.Helper
                 {
                     //启动目录拼接exe文件
                     rk2.SetValue("WeChatMultiFusion", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WeChatMultiFusion.exe"), RegistryValueKind.String);
-                    rk2.Close();
                   
                 }
                 else
@@ -50,7 +49,6 @@ namespace WeChatMultiFusion.Helper
                         {
                             //执行删除操作，禁用启动
                             rk2.DeleteValue("WeChatMultiFusion");
-                            rk2.Close();
                           
                           
                         }
